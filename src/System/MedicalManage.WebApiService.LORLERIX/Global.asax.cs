@@ -22,6 +22,7 @@ namespace MedicalManage.WebApiService.LORLERIX
             AreaRegistration.RegisterAllAreas();
             //注册WEBAPI(用于WEBAPI路由)
             WebApiConfig.Register(GlobalConfiguration.Configuration);
+            SwaggerConfig.Register();
 
             //CO2NET 全局注册开始（务必） 
             bool useAbsoluteExpiration = true;

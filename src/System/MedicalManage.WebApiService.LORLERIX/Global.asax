@@ -1,0 +1,1 @@
+<%@ Application Inherits="MedicalManage.WebApiService.LORLERIX.WebApiApplication" Language="C#" %>
