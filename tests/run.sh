@@ -7,7 +7,7 @@ dotnet build -v q src/System/MedicalManage.WebApiService.LORLERIX || exit 1
 cp -r src/System/MedicalManage.WebApiService.LORLERIX $RUN/site
 dotnet build -v q tests/SystemController -o $RUN/site/bin || exit 1
 trap 'kill $(cat $RUN/pids)' EXIT
-bash serve.sh 8090 $RUN/site || exit 1
+bash serve.sh 8090 $RUN/site || { echo "FAIL: start"; echo "0 passed, 1 failed"; exit 1; }
 pass=0 fail=0
 check() { if [ $1 = 0 ]; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL: $2"; fi; }
 
