@@ -3,8 +3,8 @@
 set -e
 cd "$(dirname "$0")"
 port=${1:-8080}
-site=$(realpath "${2:-src/System/MedicalManage.WebApiService.LORLERIX}")
-dotnet build -nologo -v q src/System/MedicalManage.WebApiService.LORLERIX
+site=$(realpath "${2:-src/System/MedicalManage.WebApiService}")
+dotnet build -nologo -v q src/System/MedicalManage.WebApiService
 npm install --prefix "$site" --no-save --silent swagger-ui-dist@5.35.0
 run=${RUN:-$(mktemp -d)}
 sed "s#RUN#$run#; s#PORT#$port#; s#FCGI#$((port + 1))#; s#SITE#$site#" nginx.conf > "$run/nginx.conf"

@@ -3,8 +3,8 @@
 cd "$(dirname "$0")/.."
 export RUN=$(mktemp -d)
 url=http://127.0.0.1:8090
-dotnet build -v q src/System/MedicalManage.WebApiService.LORLERIX || exit 1
-cp -r src/System/MedicalManage.WebApiService.LORLERIX $RUN/site
+dotnet build -v q src/System/MedicalManage.WebApiService || exit 1
+cp -r src/System/MedicalManage.WebApiService $RUN/site
 dotnet build -v q tests/SystemController -o $RUN/site/bin || exit 1
 trap 'kill $(cat $RUN/pids)' EXIT
 bash serve.sh 8090 $RUN/site || { echo "FAIL: start"; echo "0 passed, 1 failed"; exit 1; }

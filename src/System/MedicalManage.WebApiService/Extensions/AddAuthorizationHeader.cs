@@ -4,7 +4,7 @@ using System.Linq;
 using System.Web.Http.Description;
 using System.Web.Mvc;
 
-namespace MedicalManage.WebApiService.LORLERIX.Extensions
+namespace MedicalManage.WebApiService.Extensions
 {
     /// <summary>
     /// 为swagger添加token请求头参数：允许匿名访问的接口设置为非必填

@@ -1,7 +1,7 @@
 using MedicalManage.Controller.Base;
 using System.Web.Http;
 
-namespace MedicalManage.WebApiService.LORLERIX
+namespace MedicalManage.WebApiService
 {
     public static class WebApiConfig
     {

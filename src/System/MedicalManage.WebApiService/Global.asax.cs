@@ -9,7 +9,7 @@ using System.Web.Http;
 using System.Web.Mvc;
 using System.Web.Routing;
 
-namespace MedicalManage.WebApiService.LORLERIX
+namespace MedicalManage.WebApiService
 {
     /// <summary>
     /// WebApi应用程序启动

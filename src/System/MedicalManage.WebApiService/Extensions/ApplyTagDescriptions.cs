@@ -2,7 +2,7 @@ using Swashbuckle.Swagger;
 using System.Collections.Generic;
 using System.Web.Http.Description;
 
-namespace MedicalManage.WebApiService.LORLERIX.Extensions
+namespace MedicalManage.WebApiService.Extensions
 {
     public class ApplyTagDescriptions : IDocumentFilter
     {

@@ -1,4 +1,4 @@
-using MedicalManage.WebApiService.LORLERIX.Extensions;
+using MedicalManage.WebApiService.Extensions;
 using Swashbuckle.Application;
 using System;
 using System.Collections.Generic;
@@ -6,7 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Web.Http;
 
-namespace MedicalManage.WebApiService.LORLERIX
+namespace MedicalManage.WebApiService
 {
     /// <summary>
     /// Swagger配置
@@ -46,7 +46,7 @@ namespace MedicalManage.WebApiService.LORLERIX
              .EnableSwaggerUi(c =>
                 {
                     c.DocumentTitle("MedicalManage.WebApi");
-                    c.InjectJavaScript(thisAssembly, "MedicalManage.WebApiService.LORLERIX.Scripts.swaggerui.swagger_lang.js");
+                    c.InjectJavaScript(thisAssembly, "MedicalManage.WebApiService.Scripts.swaggerui.swagger_lang.js");
                     c.EnableOAuth2Support(
                         clientId: "test-client-id",
                         clientSecret: null,

@@ -1,1 +1,0 @@
-<%@ Application Inherits="MedicalManage.WebApiService.LORLERIX.WebApiApplication" Language="C#" %>

@@ -1,0 +1,1 @@
+<%@ Application Inherits="MedicalManage.WebApiService.WebApiApplication" Language="C#" %>
