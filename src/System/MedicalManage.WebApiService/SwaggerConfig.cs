@@ -38,7 +38,7 @@ namespace MedicalManage.WebApiService
                              scopes.Add("write", "Write access to protected resources");
                          });
 
-                    InCludeXmlComments(c);
+                    IncludeXmlComments(c);
                     //加入header
                     c.OperationFilter<AddAuthorizationHeader>();
                     c.DocumentFilter<ApplyTagDescriptions>();
@@ -96,7 +96,7 @@ namespace MedicalManage.WebApiService
         /// 载入XML说明
         /// </summary>
         /// <param name="c"></param>
-        private static void InCludeXmlComments(SwaggerDocsConfig c)
+        private static void IncludeXmlComments(SwaggerDocsConfig c)
         {
             List<string> xmlPathList = GetXmlCommentsPath();
             if (xmlPathList != null && xmlPathList.Count > 0)
