@@ -34,8 +34,7 @@ namespace MedicalManage.WebApiService
             //CO2NET 全局注册结束
 
             #region 支付相关
-            SenparcWeixinSetting sw = SenparcWeixinSetting.BuildFromWebConfig(useAbsoluteExpiration);
-            SenparcWeixinSetting senparcWeixinSetting = sw;
+            SenparcWeixinSetting senparcWeixinSetting = SenparcWeixinSetting.BuildFromWebConfig(useAbsoluteExpiration);
             //微信全局注册
             Senparc.Weixin.WeixinRegister.UseSenparcWeixin(registerService, senparcWeixinSetting, senparcSetting);
 
